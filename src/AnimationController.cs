@@ -194,7 +194,7 @@ public class AnimationController : MonoBehaviour
 		state = CharacterState.Eating;
 		print("Eating ...........OnAttack");
 		
-		Invoke ("Smellig", target ["Smelling"].length);
+		Invoke ("Smelling", target ["Smelling"].length);
 		// Control comes back after a fixed 2.8 s, independent of the Smelling clip length.
 		Invoke("Endddd", 2.8f);
 
