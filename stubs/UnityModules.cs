@@ -219,7 +219,6 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int width { get { return 1024; } }
-		public static int height { get { return 768; } }
 	}
 
 	public static class GUI

@@ -50,7 +50,7 @@ public class ShowcaseTests : KeysTest
 			Assert.Equal(int.Parse(step[1]), Application.loadedLevel);
 			Assert.Contains("Scene:\n" + (Application.loadedLevel + 1) + " / 8", Host.Boxes);
 			Assert.Equal(kept, Switchers());
-			Assert.All(Play.Find("Floor_Tile").transform.Cast<Transform>(), tile => Assert.True(tile.gameObject.activeSelf));
+			Assert.All(Play.Find("Floor_Tile").transform.Cast<Transform>(), tile => Assert.True(tile.gameObject.activeInHierarchy));
 		}
 	}
 
