@@ -65,7 +65,11 @@ public class AnimationController : MonoBehaviour
 
 	void Reset()
 	{
-		Setup();
+		// A newly added or reset component has no criminals yet, so only its own references are set.
+		target = GetComponent<Animation>();
+		rigidbody = GetComponent<Rigidbody>();
+		if (targetArr != null && targetArr.Length > 0)
+			Setup();
 	}
 
 	void Setup()
@@ -312,8 +316,8 @@ public class AnimationController : MonoBehaviour
 			}
 			else
 			{
-				target["Run" ].speed = Vector3.Angle(root.forward, horizontalMovement) > 191 ? -0.7f : 0.7f;
-				target["Walk"].speed = Vector3.Angle(root.forward, horizontalMovement) > 191 ? -1.0f : 1.0f;
+				target["Run" ].speed = Vector3.Angle(root.forward, horizontalMovement) > 91 ? -0.7f : 0.7f;
+				target["Walk"].speed = Vector3.Angle(root.forward, horizontalMovement) > 91 ? -1.0f : 1.0f;
 				
 				// Speeds from walkSpeed up to below runSpeed (0.2 to 1.0 by default) use Walk.
 				if (horizontalMovement.magnitude < runSpeed)
