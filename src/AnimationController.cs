@@ -65,7 +65,7 @@ public class AnimationController : MonoBehaviour
 
 	void Reset()
 	{
-		// A newly added or reset component has no criminals yet, so only its own references are set.
+		// A newly added or reset component has no criminals yet, so its own references are set first.
 		target = GetComponent<Animation>();
 		rigidbody = GetComponent<Rigidbody>();
 		if (targetArr != null && targetArr.Length > 0)
