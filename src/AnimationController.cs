@@ -200,12 +200,12 @@ public class AnimationController : MonoBehaviour
 		
 		Invoke ("Smelling", target ["Smelling"].length);
 		// Control comes back after a fixed 2.8 s, independent of the Smelling clip length.
-		Invoke("Endddd", 2.8f);
+		Invoke("EndEating", 2.8f);
 
 		Invoke ("EatScoreCalculate",target["Smelling"].length /2);
 	}
 
-	void Endddd()
+	void EndEating()
 	{
 		Smelling ();
 		controller.enabled=true;
