@@ -489,7 +489,7 @@ public class level3 : MonoBehaviour
 		float remain = agent.remainingDistance;
 		// Loops until the path is complete and the remaining distance is within stopping distance;
 		// infinity means the distance is not yet known.
-		while (float.IsPositiveInfinity(remain) || (remain - agent.stoppingDistance > 1.401298E-45f || agent.pathStatus != NavMeshPathStatus.PathComplete))
+		while (float.IsPositiveInfinity(remain) || (remain - agent.stoppingDistance > float.Epsilon || agent.pathStatus != NavMeshPathStatus.PathComplete))
 		{
 			remain = agent.remainingDistance;
 			yield return null;

@@ -478,7 +478,7 @@ public class level4 : MonoBehaviour
 		float remain = agent.remainingDistance;
 		// Waits for a complete path with the remaining distance inside stopping distance; infinity
 		// means not yet computed.
-		while (float.IsPositiveInfinity(remain) || (remain - agent.stoppingDistance > 1.401298E-45f || agent.pathStatus != NavMeshPathStatus.PathComplete))
+		while (float.IsPositiveInfinity(remain) || (remain - agent.stoppingDistance > float.Epsilon || agent.pathStatus != NavMeshPathStatus.PathComplete))
 		{
 			remain = agent.remainingDistance;
 			yield return null;
