@@ -217,8 +217,8 @@ public class level3 : MonoBehaviour
 		{
 			Debug.Log ("Name "+Obj.name) ;
 			this.animator.SetBool("CriminalActivity", true);
-			SWS.splineMove component = base.GetComponent<SWS.splineMove>();
-			component.Pause();
+			SWS.splineMove myMove = base.GetComponent<SWS.splineMove>();
+			myMove.Pause();
 			this.HelpText2.SetActive(true);
 			
 			
@@ -269,9 +269,9 @@ public class level3 : MonoBehaviour
 	private void CriminalActivityDone()
 	{
 		this.isBombPlaced = true;
-		SWS.splineMove component = base.GetComponent<SWS.splineMove>();
+		SWS.splineMove myMove = base.GetComponent<SWS.splineMove>();
 		this.animator.SetBool("CriminalActivity", false);
-		component.Resume();
+		myMove.Resume();
 		this.isGoingFast = true;
 		
 		
@@ -308,8 +308,8 @@ public class level3 : MonoBehaviour
 	/// </summary>
 	private void CriminalGoingFast()
 	{
-		SWS.splineMove component = base.GetComponent<SWS.splineMove>();
-		component.ChangeSpeed(this.CriminalSpeed);
+		SWS.splineMove myMove = base.GetComponent<SWS.splineMove>();
+		myMove.ChangeSpeed(this.CriminalSpeed);
 		this.gogogo = true;
 		this.isGoingFast = false;
 		this.JoyStickAndTouchEnableDisable(true);
@@ -361,8 +361,8 @@ public class level3 : MonoBehaviour
 	{
 		Debug.Log(base.gameObject.name + " IN the attachekd FUNCTION.....................");
 		this.animator.SetBool("DogCatchCriminal", true);
-		SWS.splineMove component = base.GetComponent<SWS.splineMove>();
-		component.Pause();
+		SWS.splineMove myMove = base.GetComponent<SWS.splineMove>();
+		myMove.Pause();
 		this.GameUIController.SetActive(false);
 		this.FinishingCamera.SetActive(true);
 		
