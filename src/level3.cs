@@ -497,7 +497,6 @@ public class level3 : MonoBehaviour
 		yield return new WaitForSeconds(4f);
 		myMove.ChangeSpeed(1.5f);
 		myMove.Resume();
-		yield break;
 	}
 	
 	
@@ -510,7 +509,6 @@ public class level3 : MonoBehaviour
 		tar.SetActive(true);
 		yield return new WaitForSeconds(6f);
 		tar.SetActive(false);
-		yield break;
 	}
 	 
 }

@@ -486,7 +486,6 @@ public class level4 : MonoBehaviour
 		yield return new WaitForSeconds(4f);
 		myMove.ChangeSpeed(1.5f);
 		myMove.Resume();
-		yield break;
 	}
 	
 	
@@ -499,7 +498,6 @@ public class level4 : MonoBehaviour
 		tar.SetActive(true);
 		yield return new WaitForSeconds(6f);
 		tar.SetActive(false);
-		yield break;
 	}
 	
 }
