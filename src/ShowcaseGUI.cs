@@ -49,21 +49,21 @@ public class ShowcaseGUI : MonoBehaviour
 		{
 			Application.LoadLevel(Application.loadedLevel-1);
 		}
-		else if(GUI.Button(new Rect(rectButtonLeft), "<"))
+		else if(GUI.Button(rectButtonLeft, "<"))
 		{
 			Application.LoadLevel(levels-1);
 		}
 		
 		//scene number box
-		GUI.Box(new Rect(width - buttonWidth- 70, 10, (int)buttonWidth*2, buttonHeight), "Scene:\n" + (Application.loadedLevel+1) + " / " + levels);
+		GUI.Box(new Rect(width - buttonWidth- 70, 10, buttonWidth*2, buttonHeight), "Scene:\n" + (Application.loadedLevel+1) + " / " + levels);
 		
 		//scene forward
 		Rect rectButtonForw = new Rect(width - buttonWidth- 10, 10, buttonWidth, buttonHeight);
-		if(Application.loadedLevel < levels-1 && GUI.Button(new Rect(rectButtonForw), ">"))
+		if(Application.loadedLevel < levels-1 && GUI.Button(rectButtonForw, ">"))
 		{
 			Application.LoadLevel(Application.loadedLevel+1);
 		}
-		else if(GUI.Button(new Rect(rectButtonForw), ">"))
+		else if(GUI.Button(rectButtonForw, ">"))
 		{
 			Application.LoadLevel(0);
 		}

@@ -205,10 +205,6 @@ namespace UnityEngine
 			this.height = height;
 		}
 
-		public Rect(Rect source) : this(source.x, source.y, source.width, source.height)
-		{
-		}
-
 		internal bool Contains(float px, float py)
 		{
 			return px >= x && px < x + width && py >= y && py < y + height;
